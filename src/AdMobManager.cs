@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Ads;
+using NADS;
+
+public class AdMobManager : MonoBehaviour
+{
+
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace AggregationAdsSDK
+{
+	public class AggregationVideoAdAndroid : MonoBehaviour
+	{
+	}
+}

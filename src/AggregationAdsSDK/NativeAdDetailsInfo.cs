@@ -1,0 +1,13 @@
+namespace AggregationAdsSDK
+{
+	public class NativeAdDetailsInfo
+	{
+		public NativeAdDetailsInfo ()
+		{
+		}
+		public bool isGame{
+			set;
+			get;
+		}
+	}
+}

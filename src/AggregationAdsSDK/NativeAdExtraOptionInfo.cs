@@ -1,0 +1,13 @@
+namespace AggregationAdsSDK
+{
+	public class NativeAdExtraOptionInfo
+	{
+		public NativeAdExtraOptionInfo ()
+		{
+		}
+		public NativeLogoLocation logoLocation {
+			set;
+			get;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// サンプル
+public class run : StateMachineBehaviour
+{
+
+}
