@@ -169,8 +169,11 @@ public class TitleController : MonoBehaviour {
 
 	public void bannerTap()
 	{
+		if (noTapFlg || FDManager.nowFadeFlg) return;
+		noTapFlg = true;
 
-
+		SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
+		Invoke("afterSE2", 0.4f);
 	}
 
 	//SE終わり後に制御させる
