@@ -88,4 +88,125 @@ public class GameTests : GameTest
 		Engine.Run(1);
 		Assert.Equal(baseY, label.position.y);
 	}
+
+	[Fact]
+	public void G5_FairyStartsTheBonusRoundOfCake2WithEatingThenNormalOrders()
+	{
+		Round();
+		var fairy = GameObject.Find("fairy").transform;
+		while (fairy.position.x == 800) ClearOrder();
+		Assert.True(Logged("play SE13"));
+		Host.Command("fairy");
+		Assert.Empty(Order());
+		Assert.True(Find<Image>("bonusBack1").enabled);
+		Engine.Run(2.7f);
+		Assert.False(Active("cakeButton2"));
+		Assert.True(Active("bonusCakeButton"));
+		Assert.True(Logged("play BGM3 (loop)"));
+		Assert.All(Order(), cake => Assert.Equal(2, cake));
+		var back = GameObject.Find("bonusBack1").transform;
+		float x = back.position.x;
+		Engine.Frame();
+		Assert.Equal(x, back.position.x);
+		TapOrder();
+		Engine.Run(0.3f);
+		Assert.True(Find<Animator>("cat").GetBool("mogu"));
+		Assert.True(Find<Image>("plate0").enabled);
+		Assert.False(Find<Image>("plate6").enabled);
+		Engine.Run(15);
+		ClearOrder();
+		Engine.Run(1);
+		Assert.True(Active("cakeButton2"));
+		Assert.False(Active("bonusCakeButton"));
+		Assert.True(Logged("play BGM1 (loop)\nplay SE12"));
+	}
+
+	[Fact]
+	public void G6_PauseFreezesTheRoundReturnResumesTitleLeaves()
+	{
+		Round();
+		var bar = Find<Image>("timeBar");
+		var bubble = GameObject.Find("bubble0").transform;
+		Host.Command("pause");
+		Engine.Run(0.5f);
+		Assert.True(Active("titleButton") && Active("returnButton"));
+		Assert.Equal(0, Find<Animator>("cat").GetFloat("spd"));
+		float fill = bar.fillAmount, scale = bubble.localScale.x;
+		Engine.Run(5);
+		Assert.Equal(fill, bar.fillAmount);
+		Assert.Equal(scale, bubble.localScale.x);
+		Host.Command("return");
+		Engine.Run(0.5f);
+		Assert.Equal(1, Find<Animator>("cat").GetFloat("spd"));
+		Assert.InRange(bar.fillAmount, fill - 0.03f, fill - 0.005f);
+		Host.Command("pause");
+		Engine.Run(0.5f);
+		Host.Command("title");
+		Engine.Run(1);
+		Assert.Equal("Title", Engine.sceneName);
+	}
+
+	[Fact]
+	public void BonusTimerStopsDuringPause()
+	{
+		Round();
+		Host.Command("fairy");
+		Engine.Run(3);
+		Host.Command("pause");
+		Engine.Run(20);
+		Host.Command("return");
+		Engine.Run(0.5f);
+		ClearOrder();
+		Engine.Run(1);
+		Assert.True(Active("bonusCakeButton"));
+	}
+
+	[Fact]
+	public void G7_VideoOfferOnceARunRefillsOnlyOnTheSdksReward()
+	{
+		Round();
+		Engine.Run(50);
+		Assert.True(Active("videoOffer"));
+		Host.Command("yes");
+		Assert.True(Logged("AggregationVideoAd:Show"));
+		Engine.Run(5);
+		Assert.True(Active("videoOffer"));
+		GameObject.Find("AggregationVideoAd").SendMessage("SetCallback", "AggregationVideoAdCanSendReward,YOUR_MOBGI_VIDEO_BLOCK_ID");
+		Engine.Run(0.5f);
+		Assert.False(Active("videoOffer"));
+		Assert.False(GameController.stopFlg);
+		Assert.InRange(Find<Image>("timeBar").fillAmount, 0.97f, 1f);
+		Engine.Run(50);
+		Assert.False(Active("videoOffer"));
+		Assert.Equal("Result", Engine.sceneName);
+	}
+
+	[Fact]
+	public void G7_RetryRestartsTheGame()
+	{
+		Round();
+		Engine.Run(50);
+		Host.Command("retry");
+		Engine.Run(1);
+		Assert.Equal("Game", Engine.sceneName);
+		Assert.False(GameController.gameStartFlg);
+	}
+
+	[Fact]
+	public void G8_DecliningEndsTheGameKeepsTheScoreAndGoesToResult()
+	{
+		Round();
+		ClearOrder();
+		Engine.Run(50);
+		Host.Command("no");
+		Engine.Run(1);
+		Assert.True(Logged("play SE2\nstop BGM1"));
+		Assert.True(Logged("play SE3"));
+		Engine.Run(2);
+		Assert.Equal(0, GameObject.Find("END").transform.position.y);
+		Assert.Equal(4, CommonItem.nowScore);
+		Assert.Null(Engine.sceneName == "Result" ? "early" : null);
+		Engine.Run(2);
+		Assert.Equal("Result", Engine.sceneName);
+	}
 }
