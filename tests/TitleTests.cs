@@ -97,19 +97,19 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T6_SoundToggleStopsAndRestartsBgmAndStoresFlag()
+	public void T6_SoundToggleFollowsTheStoredFlagAndStopsOrRestartsBgm()
 	{
+		PlayerPrefs.SetInt("SOUND_FLG", 0);
 		Title();
 		var bgm = GameObject.Find("SoundManager").GetComponent<AudioSource>();
+		Assert.True(Find<Toggle>("soundTgl").isOn);
+		Assert.False(bgm.isPlaying || Logged("play"));
+		Host.Command("sound");
+		Assert.Equal(1, PlayerPrefs.GetInt("SOUND_FLG"));
+		Assert.True(bgm.isPlaying && bgm.clip.name == "BGM0" && Logged("play SE0"));
 		Host.Command("sound");
 		Assert.False(bgm.isPlaying);
 		Assert.Equal(0, PlayerPrefs.GetInt("SOUND_FLG"));
-		Host.Command("sound");
-		Assert.Equal(1, PlayerPrefs.GetInt("SOUND_FLG"));
-		Assert.True(bgm.isPlaying);
-		Assert.Equal("BGM0", bgm.clip.name);
-		Title();
-		Assert.Equal(1, SoundManager.soundOnFlg);
 	}
 
 	[Fact]

@@ -46,7 +46,7 @@ public class iTween : MonoBehaviour
 		float p = Math.Min(elapsed / duration, 1);
 		bool pingPong = Arg("loopType") is LoopType loop && loop == LoopType.pingPong;
 		if (pingPong) p = 1 - Math.Abs(1 - (elapsed / duration) % 2);
-		float e = Ease(Arg("easeType") is EaseType ease ? ease : EaseType.linear, p);
+		float e = p < 1 ? Ease(Arg("easeType") is EaseType ease ? ease : EaseType.linear, p) : 1;
 		var v = new Vector3(from.x + (to.x - from.x) * e, from.y + (to.y - from.y) * e, from.z);
 		if (kind == 's') transform.localScale = v;
 		else if (kind == 'm') transform.position = v;
