@@ -7,7 +7,7 @@ Engine.sceneBuilder = Host.Load;
 Screen.width = 720;
 Screen.height = 1280;
 SceneManager.LoadScene("Title");
-Engine.Frame();
+Engine.Run(1);
 Console.WriteLine("commands: start rank otherapp tweet sound banner | tap, cake N, fairy, pause, return, title, yes, no, retry | wait S, show, quit");
 string line;
 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
