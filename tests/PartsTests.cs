@@ -1,8 +1,4 @@
-using System;
-using AggregationAdsSDK;
-using Ads;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -92,7 +88,6 @@ public class PartsTests : GameTest
 		Assert.Equal(102f / height, rect.anchorMin.y, 5);
 		Assert.Equal(1 - 102f / height, rect.anchorMax.y, 5);
 		Assert.Equal(1, rect.anchorMax.x);
-		Screen.safeArea = new Rect(0, 0, width, height);
 	}
 
 	[Fact]

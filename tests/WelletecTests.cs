@@ -1,4 +1,3 @@
-using System;
 using AggregationAdsSDK;
 using Ads;
 using UnityEngine;

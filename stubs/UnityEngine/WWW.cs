@@ -18,16 +18,14 @@ namespace UnityEngine
 	public class WWW
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		public readonly string url;
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; } = new byte[0];
+		private byte[] bytes = new byte[0];
 		public bool isDone { get { return true; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return new Texture2D { png = bytes }; } }
 
 		public WWW(string url, WWWForm form = null)
 		{
-			this.url = url;
 			try
 			{
 				var uri = new Uri(url, UriKind.RelativeOrAbsolute);
