@@ -70,12 +70,12 @@ public class GameTests : GameTest
 	{
 		Round();
 		var bar = Find<Image>("timeBar");
-		while (Find<Text>("score").text != "16") ClearOrder();
+		ClearOrdersUntil(() => Find<Text>("score").text == "16");
 		float before = bar.fillAmount;
 		TapOrder();
 		Assert.InRange(bar.fillAmount - before, 0.09f, 0.12f);
 		Assert.Equal("+5s-en", Find<Image>("plusTime").sprite.name);
-		while (Find<Text>("score").text != "36") ClearOrder();
+		ClearOrdersUntil(() => Find<Text>("score").text == "36");
 		before = bar.fillAmount;
 		var label = GameObject.Find("plusTime").transform;
 		float baseY = label.position.y;
@@ -94,7 +94,7 @@ public class GameTests : GameTest
 	{
 		Round();
 		var fairy = GameObject.Find("fairy").transform;
-		while (fairy.position.x == 800) ClearOrder();
+		ClearOrdersUntil(() => fairy.position.x != 800);
 		Assert.True(Logged("play SE13"));
 		Host.Command("fairy");
 		Assert.Empty(Order());

@@ -104,4 +104,10 @@ public abstract class GameTest
 		TapOrder();
 		Engine.Run(1.2f);
 	}
+
+	/// <summary>Clears orders until done says so, 40 at the most.</summary>
+	protected static void ClearOrdersUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 40 && !done(); i++) ClearOrder();
+	}
 }
