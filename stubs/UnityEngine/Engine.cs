@@ -150,6 +150,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.time = frameCount * Time.deltaTime;
 			components.RemoveAll(c => c.destroyed);
+			started.RemoveWhere(c => c.destroyed);
 			foreach (var c in components.ToArray())
 				if (Runs(c) && started.Add(c)) Call(c, "Start");
 			foreach (var c in components.ToArray())
