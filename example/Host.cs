@@ -97,9 +97,14 @@ public static class Host
 		gc.bar = Img("timeBar", "timeBar");
 	}
 
-	/// <summary>Hands one command to the handler its button or touch is bound to; false when unknown.</summary>
+	/// <summary>Hands one command to the handler its button or touch is bound to, when that is on screen;
+	/// false when unknown or its number is missing or bad.</summary>
 	public static bool Command(string command, string arg = null)
 	{
+		int n = 0;
+		float seconds = 0;
+		if (command == "cake" && !(int.TryParse(arg, out n) && n >= 0 && n < 8)
+			|| command == "wait" && !float.TryParse(arg, out seconds)) return false;
 		var title = (TitleController)UnityEngine.Object.FindObjectOfType(typeof(TitleController));
 		var gc = (GameController)UnityEngine.Object.FindObjectOfType(typeof(GameController));
 		switch (command)
@@ -122,19 +127,18 @@ public static class Host
 				Input.touches = new Touch[0];
 				break;
 			case "cake":
-				int n = int.Parse(arg);
 				if (gc == null) break;
 				if (gc.cakeBtn[n].gameObject.activeSelf) gc.tapCakeBtn(n);
 				else if (gc.bonusCakeBtn.gameObject.activeSelf) gc.tapCakeBtn(2);
 				break;
-			case "fairy": gc?.tapYousei(); break;
+			case "fairy": if (gc != null && OnScreen(gc.youseiObj)) gc.tapYousei(); break;
 			case "pause": gc?.stopTap(); break;
-			case "return": gc?.tapReturn(); break;
-			case "title": gc?.tapGoTitle(); break;
-			case "yes": gc?.movieyes(); break;
-			case "no": gc?.movieno(); break;
-			case "retry": gc?.moviere(); break;
-			case "wait": Engine.Run(float.Parse(arg)); return true;
+			case "return": if (gc?.returnBtn.activeSelf == true) gc.tapReturn(); break;
+			case "title": if (gc?.titleBtn.activeSelf == true) gc.tapGoTitle(); break;
+			case "yes": if (gc?.movie.activeSelf == true) gc.movieyes(); break;
+			case "no": if (gc?.movie.activeSelf == true) gc.movieno(); break;
+			case "retry": if (gc?.movie.activeSelf == true) gc.moviere(); break;
+			case "wait": Engine.Run(seconds); return true;
 			case "show": Show(); return true;
 			default: return false;
 		}
@@ -142,14 +146,20 @@ public static class Host
 		return true;
 	}
 
-	/// <summary>Prints what is on screen: active objects, enabled images with sprite and fill, and texts.</summary>
+	static bool OnScreen(GameObject o)
+	{
+		var p = o.transform.position;
+		return p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height;
+	}
+
+	/// <summary>Prints what is on screen: active objects inside the screen, enabled images with sprite and fill, and texts.</summary>
 	public static void Show()
 	{
 		foreach (var o in Engine.Objects.Where(o => o.activeSelf))
 		{
 			var img = o.GetComponent<Image>();
 			var text = o.GetComponent<Text>();
-			if (img != null && (!img.enabled || img.color.a == 0) || text != null && !text.enabled || o.transform.localScale.x == 0) continue;
+			if (img != null && (!img.enabled || img.color.a == 0) || text != null && !text.enabled || o.transform.localScale.x == 0 || !OnScreen(o)) continue;
 			Console.WriteLine(o.name + (img?.sprite != null ? " [" + img.sprite.name + "]" : "")
 				+ (img != null && img.fillAmount < 1 ? " fill " + img.fillAmount.ToString("0.00") : "")
 				+ (text != null ? " \"" + text.text + "\"" : ""));

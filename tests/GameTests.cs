@@ -94,7 +94,7 @@ public class GameTests : GameTest
 	{
 		Round();
 		var fairy = GameObject.Find("fairy").transform;
-		ClearOrdersUntil(() => fairy.position.x != 800);
+		ClearOrdersUntil(() => fairy.position.x < 720);
 		Assert.True(Logged("play SE13"));
 		Host.Command("fairy");
 		Assert.Empty(Order());
@@ -150,6 +150,8 @@ public class GameTests : GameTest
 	public void BonusTimerStopsDuringPause()
 	{
 		Round();
+		var fairy = GameObject.Find("fairy").transform;
+		ClearOrdersUntil(() => fairy.position.x < 720);
 		Host.Command("fairy");
 		Engine.Run(3);
 		Host.Command("pause");
