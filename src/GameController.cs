@@ -287,12 +287,13 @@ public class GameController : MonoBehaviour {
 				if(cnt <= 0){
 					
 					// A stored 0 means the current run has not yet been offered the video. Play
-					// pauses and the offer is shown in place of ending the game.
+					// pauses and the offer is shown in place of ending the game. While stopTap
+					// refuses, as when a tap is being judged, neither happens until a later frame.
 					int gamestartflg = PlayerPrefs.GetInt("welletec8gamestart", 1);
 					if(gamestartflg == 0){
 						//ポーズをかける
 						stopTap();
-						movie.SetActive(true);
+						movie.SetActive(stopFlg);
 						return;
 					}
 				}

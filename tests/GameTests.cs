@@ -184,6 +184,19 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
+	public void G7_VideoOfferWaitsForAWrongCakeToBeJudgedThenPausesPlay()
+	{
+		Round();
+		var bar = Find<Image>("timeBar");
+		while (bar.fillAmount > 0.01f) Engine.Frame();
+		Host.Command("cake", Enumerable.Range(0, 8).First(i => !Order().Contains(i)).ToString());
+		Engine.Run(0.6f);
+		Assert.False(Active("videoOffer"));
+		Engine.Run(0.6f);
+		Assert.True(Active("videoOffer") && GameController.stopFlg);
+	}
+
+	[Fact]
 	public void G7_RetryRestartsTheGame()
 	{
 		Round();
