@@ -81,6 +81,7 @@ public class Welletec8Sever : SingletonMono<Welletec8Sever> {
 		{
 			p(postData.text);
 		}
+		postData.Dispose();
 	}
 	IEnumerator SendSave(string url, WWWForm _wForm, System.Action<string> p)
 	{
@@ -94,6 +95,7 @@ public class Welletec8Sever : SingletonMono<Welletec8Sever> {
 		{
 			p(postData.text);
 		}
+		postData.Dispose();
 	}
 	IEnumerator SendLoad(string url, WWWForm _wForm, System.Action<string,string> p)
 	{
@@ -107,5 +109,6 @@ public class Welletec8Sever : SingletonMono<Welletec8Sever> {
 		{
 			p("success",postData.text);
 		}
+		postData.Dispose();
 	}
 }

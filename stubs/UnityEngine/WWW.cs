@@ -15,7 +15,7 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string error { get; private set; }
@@ -40,5 +40,7 @@ namespace UnityEngine
 			}
 			catch (Exception e) { error = e.Message; }
 		}
+
+		public void Dispose() { bytes = new byte[0]; }
 	}
 }
