@@ -66,7 +66,7 @@ public class Welletec8CoreModel{
 
 		if(uid==null||uid.Trim()==string.Empty){
 			uid=System.Guid.NewGuid().ToString("N");
-			uid=Welletec8Sever.GetMD5(uid);
+			uid=Welletec8Server.GetMD5(uid);
 		}
 		PlayerPrefs.SetString("welletec8id",uid);
 		return (uid);

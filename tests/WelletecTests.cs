@@ -36,18 +36,18 @@ public class WelletecTests : GameTest
 	}
 
 	[Fact]
-	public void P8_SeverPostsItsFormsAndHandsOnTheAnswerOrFail()
+	public void P8_ServerPostsItsFormsAndHandsOnTheAnswerOrFail()
 	{
-		Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Welletec8Sever.GetMD5("abc"));
-		Assert.Equal("54yr", Welletec8Sever.Base64Encode("猫"));
-		string token = "token=" + Welletec8Sever.GetMD5("u1www.welletec8.example");
+		Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Welletec8Server.GetMD5("abc"));
+		Assert.Equal("54yr", Welletec8Server.Base64Encode("猫"));
+		string token = "token=" + Welletec8Server.GetMD5("u1www.welletec8.example");
 		Server.Answers["/save"] = (200, "saved");
 		Server.Answers["/load"] = (200, "{\"a\":1}");
 		Server.Answers["/del"] = (500, "no");
 		string saved = null, loaded = null, deleted = null;
-		Welletec8Sever.Instance.SaveData("u1", "{}", r => saved = r, Server.Url + "/save");
-		Welletec8Sever.Instance.LoadData("u1", (r, t) => loaded = r + " " + t, Server.Url + "/load");
-		Welletec8Sever.Instance.DelData("u1", "k", r => deleted = r, Server.Url + "/del");
+		Welletec8Server.Instance.SaveData("u1", "{}", r => saved = r, Server.Url + "/save");
+		Welletec8Server.Instance.LoadData("u1", (r, t) => loaded = r + " " + t, Server.Url + "/load");
+		Welletec8Server.Instance.DelData("u1", "k", r => deleted = r, Server.Url + "/del");
 		Engine.Frame();
 		Assert.Equal("saved", saved);
 		Assert.Equal("success {\"a\":1}", loaded);
@@ -56,7 +56,7 @@ public class WelletecTests : GameTest
 		Assert.Contains("POST /load uid=u1&" + token, Server.Requests);
 		Assert.Contains("POST /del pres=k&uid=u1&" + token, Server.Requests);
 		Server.Answers["/load"] = (404, "");
-		Welletec8Sever.Instance.LoadData("u1", (r, t) => loaded = r + " " + t, Server.Url + "/load");
+		Welletec8Server.Instance.LoadData("u1", (r, t) => loaded = r + " " + t, Server.Url + "/load");
 		Engine.Frame();
 		Assert.Equal("fail ", loaded);
 	}
@@ -73,15 +73,15 @@ public class WelletecTests : GameTest
 	{
 		Assert.Same(Counter.Instance, Counter.Instance);
 		Assert.Equal(1, Counter.Instance.inits);
-		var own = new GameObject("server").AddComponent<Welletec8Sever>();
-		Assert.Same(own, Welletec8Sever.Instance);
+		var own = new GameObject("server").AddComponent<Welletec8Server>();
+		Assert.Same(own, Welletec8Server.Instance);
 		UnityEngine.Object.Destroy(own.gameObject);
-		var made = Welletec8Sever.Instance;
+		var made = Welletec8Server.Instance;
 		Assert.NotSame(own, made);
 		SceneManager.LoadScene("Other");
 		Engine.Frame();
-		Assert.Same(made, Welletec8Sever.Instance);
-		Assert.True(Active("[Singleton] Welletec8Sever"));
+		Assert.Same(made, Welletec8Server.Instance);
+		Assert.True(Active("[Singleton] Welletec8Server"));
 	}
 
 	[Fact]

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Welletec.Singleton;
-public class Welletec8Sever : SingletonMono<Welletec8Sever> {
+public class Welletec8Server : SingletonMono<Welletec8Server> {
 
 	private static string saveurl="/apis/userSave/";
 	public static string loadpresurl="/apis/userLoadpres/";
