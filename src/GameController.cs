@@ -238,7 +238,7 @@ public class GameController : MonoBehaviour {
 		
 			noLoopFlg = true;
 			
-			SoundManager.Instance.PlaySE(2);
+			SoundManager.Instance.PlaySE(Common.Define.SE_ENDSE);
 			SoundManager.Instance.StopBGM();
 			
 			iTween.Stop(hukidasi[0].gameObject);
@@ -272,7 +272,7 @@ public class GameController : MonoBehaviour {
 			// an order in progress still finishes.
 			if(bonusFlg && !bonusEndFlg){
 				float elapsed = Time.time - bonusStartTime - bonusStopTime;
-				if(elapsed >= 15){
+				if(elapsed >= Common.Define.BONUS_TIME){
 					bonusEndFlg = true;
 				}
 			}
@@ -282,7 +282,7 @@ public class GameController : MonoBehaviour {
 				//ゲージ変化
 				float elapsed = Time.time - startTime - stopTime - plusTime;
 				// The bar lasts 45 seconds. For example, 9 s elapsed leaves 1 - 9/45 = 0.8.
-				float cnt = 1 - (elapsed / 45);
+				float cnt = 1 - (elapsed / Common.Define.ALL_TIME);
 				
 				if(cnt <= 0){
 					
@@ -353,14 +353,14 @@ public class GameController : MonoBehaviour {
 		}
 		// Locks input until the ad result comes back, so the button cannot be pressed twice.
 		noTapFlg = true;
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
 		Welletec8ADS.Instance.ReadyVideoAdShow(true,delegate(string obj)
 		{
 			if (obj.Equals(Welletec8ADS.VideoAdCanSendReward))
 			{
 				// 45 seconds matches the full bar length, so the reward refills the bar from
 				// empty.
-				plusTime += 45f;
+				plusTime += Common.Define.ALL_TIME;
 				movie.SetActive(false);
 				// Marks the offer as used, so the next time the bar runs out the game ends.
 				PlayerPrefs.SetInt("welletec8gamestart", 1);
@@ -403,7 +403,7 @@ public class GameController : MonoBehaviour {
 	}
 	public void moviere()
 	{
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
 		FDManager.nextScene(FDManager.sceneid.game);
 	}
 
@@ -478,7 +478,7 @@ public class GameController : MonoBehaviour {
 		ht2.Add("oncompletetarget",gameObject);
 
         iTween.MoveTo(cCatObj[cCatIdx], ht2);
-		SoundManager.Instance.PlaySE(12);
+		SoundManager.Instance.PlaySE(Common.Define.SE_THEMECNG);
 		
 	}
 	
@@ -508,9 +508,9 @@ public class GameController : MonoBehaviour {
 		catAnime.SetBool("get", true);
 
 		// The short delay lets the grab animation start before the tap is judged.
-		Invoke("afterCakeSet", 0.03f);
+		Invoke("afterCakeSet", Common.Define.CAKE_GET_SPEED);
 
-		SoundManager.Instance.PlaySE(10);
+		SoundManager.Instance.PlaySE(Common.Define.SE_MAKEBTN);
 	}
 	
 	private void afterCakeSet()
@@ -543,7 +543,7 @@ public class GameController : MonoBehaviour {
 		
 			setCakeImg[setIdx].enabled = true;
 			
-			SoundManager.Instance.PlaySE(9);
+			SoundManager.Instance.PlaySE(Common.Define.SE_MAKE);
 			
 			//スコアとコンボとボーナス
 			scoreCnt++;
@@ -571,7 +571,7 @@ public class GameController : MonoBehaviour {
 			if(!nowYouseiFlg && !bonusFlg){
 				// A 1-in-80 chance per correct cake. The fairy appears after the order is cleared
 				// or on the next correct tap.
-				int youseiRnd = Random.Range(0, 80);
+				int youseiRnd = Random.Range(0, Common.Define.BONUS_CNT);
 				if(youseiRnd == 0){
 					dispYouseiFlg = true;
 					nowYouseiFlg = true;
@@ -583,7 +583,7 @@ public class GameController : MonoBehaviour {
 				//お題制覇
 				maruImg.enabled = true;
 				
-				SoundManager.Instance.PlaySE(11);
+				SoundManager.Instance.PlaySE(Common.Define.SE_SEIKAI);
 				
 				if(bonusFlg){
 					Invoke("afterOdaiClearBonus", 0.3f);
@@ -605,7 +605,7 @@ public class GameController : MonoBehaviour {
 			//違ったとき
 			
 			catAnime.SetBool("miss", true);
-			SoundManager.Instance.PlaySE(7);
+			SoundManager.Instance.PlaySE(Common.Define.SE_HUSEIKAI);
 			
 			batuImg.enabled = true;
 			
@@ -625,7 +625,7 @@ public class GameController : MonoBehaviour {
 		}
 		
 		catAnime.SetBool("mogu", true);
-		SoundManager.Instance.PlaySE(5);
+		SoundManager.Instance.PlaySE(Common.Define.SE_EAT);
 		
 		cCatAnime[cCatIdx].SetBool("miss", true);
 		
@@ -670,7 +670,7 @@ public class GameController : MonoBehaviour {
 			
 			catAnime.SetBool("mogu", false);
 			catAnime.SetBool("goku", true);
-			SoundManager.Instance.PlaySE(6);
+			SoundManager.Instance.PlaySE(Common.Define.SE_GOKURI);
 			
 			Invoke("afterOdaiClear", 0.25f);
 			
@@ -744,7 +744,7 @@ public class GameController : MonoBehaviour {
 		dispYouseiFlg = false;
 		
 		youseiObj.transform.position = youseiBasePos;
-		SoundManager.Instance.PlaySE(13);
+		SoundManager.Instance.PlaySE(Common.Define.SE_YOUSEI);
 
 		//妖精出現
 		Hashtable ht5 = new Hashtable();
@@ -778,8 +778,8 @@ public class GameController : MonoBehaviour {
 		iTween.Stop(youseiObj);
 		youseiObj.transform.position = youseiBasePos;
 		
-		SoundManager.Instance.PlaySE(4);
-		SoundManager.Instance.PlaySE(8);
+		SoundManager.Instance.PlaySE(Common.Define.SE_CUTIN);
+		SoundManager.Instance.PlaySE(Common.Define.SE_KIRAN);
 		SoundManager.Instance.StopBGM();
 		
 		bonusBKMove.moveOnFlg = true;
@@ -909,7 +909,7 @@ public class GameController : MonoBehaviour {
 	//効果音をずらす
 	private void endSEPlay()
 	{
-		SoundManager.Instance.PlaySE(3);
+		SoundManager.Instance.PlaySE(Common.Define.SE_ENDJING);
 	}
 	
 	private void afterEnd()
@@ -1004,7 +1004,7 @@ public class GameController : MonoBehaviour {
 			cCatAnime[i].SetFloat("spd", 0);
 		}
 		
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
 		
 		stopWin.SetActive(true);
 		
@@ -1035,7 +1035,7 @@ public class GameController : MonoBehaviour {
 		
 		noTapFlg = true;
 		
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
 		
 		FDManager.nextScene(FDManager.sceneid.title);
 	}
@@ -1048,7 +1048,7 @@ public class GameController : MonoBehaviour {
 		
 		noTapFlg = true;
 		
-		SoundManager.Instance.PlaySE(0);
+		SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
 		
 		Hashtable ht = new Hashtable();
 		ht.Add("x", 0);

@@ -154,8 +154,7 @@ public class TitleController : MonoBehaviour {
 		{
 			SoundManager.Instance.updateSoundFlg();
 
-			// SE_BUTTON is 0, the same track index Start passes to PlayBGM.
-			SoundManager.Instance.PlayBGM(Common.Define.SE_BUTTON);
+			SoundManager.Instance.PlayBGM(0);
 			SoundManager.Instance.PlaySE(Common.Define.SE_BUTTON);
 		}
 		else
@@ -211,16 +210,16 @@ public class TitleController : MonoBehaviour {
 
 			if (status_str[0] != "error" && status_str[0] != string.Empty)
 			{
-				int db_caua = PlayerPrefs.GetInt("APPCNT", 0);
+				int db_caua = PlayerPrefs.GetInt(Common.Define.APP_COUNT, 0);
 
 				// int.Parse throws on a non-numeric field, which ends this coroutine.
 				newAppCnt = int.Parse(status_str[0]);
 
 				// The first successful check only records the count. The badge shows when a later
-				// count exceeds it. "APPCNT" is the same key as Define.APP_COUNT.
+				// count exceeds it.
 				if (db_caua == 0)
                 {
-					PlayerPrefs.SetInt("APPCNT", newAppCnt);
+					PlayerPrefs.SetInt(Common.Define.APP_COUNT, newAppCnt);
                 }
 				else if (db_caua < newAppCnt)
 				{
