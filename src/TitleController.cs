@@ -210,18 +210,18 @@ public class TitleController : MonoBehaviour {
 
 			if (status_str[0] != "error" && status_str[0] != string.Empty)
 			{
-				int db_caua = PlayerPrefs.GetInt(Common.Define.APP_COUNT, 0);
+				int savedAppCnt = PlayerPrefs.GetInt(Common.Define.APP_COUNT, 0);
 
 				// int.Parse throws on a non-numeric field, which ends this coroutine.
 				newAppCnt = int.Parse(status_str[0]);
 
 				// The first successful check only records the count. The badge shows when a later
 				// count exceeds it.
-				if (db_caua == 0)
+				if (savedAppCnt == 0)
                 {
 					PlayerPrefs.SetInt(Common.Define.APP_COUNT, newAppCnt);
                 }
-				else if (db_caua < newAppCnt)
+				else if (savedAppCnt < newAppCnt)
 				{
 					//新着表示
 					newReleaseImg.gameObject.SetActive(true);

@@ -6,7 +6,7 @@ using Welletec.Singleton;
 public class Welletec8ADS : SingletonMono<Welletec8ADS>
 {
 	//リワード付与可のメッセージ
-	public const string VideoAdCanSendReward = AggregationVideoAdkCallback.AggregationVideoAdCanSendReward;
+	public const string VideoAdCanSendReward = AggregationVideoAdCallback.AggregationVideoAdCanSendReward;
 
 	private System.Action<string> videoCallback;
 

@@ -34,9 +34,9 @@ public class Welletec8CoreModel{
 				if(mData==null){
 					AndroidJavaClass pluginClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 					AndroidJavaObject activityContext = pluginClass.GetStatic<AndroidJavaObject>("currentActivity");
-					string welletec88info = activityContext.Call<string>("getWelletec8Info");
-					Debug.Log("welletec8 oninit "+welletec88info);
-					mData=JsonUtility.FromJson<Welletec8CoreModel>(welletec88info);
+					string welletec8Info = activityContext.Call<string>("getWelletec8Info");
+					Debug.Log("welletec8 oninit "+welletec8Info);
+					mData=JsonUtility.FromJson<Welletec8CoreModel>(welletec8Info);
 				}
 				return mData;
 			}

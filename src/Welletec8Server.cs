@@ -11,11 +11,11 @@ public class Welletec8Server : SingletonMono<Welletec8Server> {
 	private static string delurl="/apis/userDel/";
 	public static string GetMD5(string msg)
 	{
-		MD5CryptoServiceProvider p = new MD5CryptoServiceProvider();
+		MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 		byte[] hashedBytes;
 		byte[] buffer = System.Text.Encoding.UTF8.GetBytes(msg);
-		hashedBytes = p.ComputeHash(buffer, 0, buffer.Length);
-		p.Clear();
+		hashedBytes = md5.ComputeHash(buffer, 0, buffer.Length);
+		md5.Clear();
 		string result = string.Empty;
 		for (int i = 0; i < hashedBytes.Length; i++)
 		{
@@ -33,7 +33,7 @@ public class Welletec8Server : SingletonMono<Welletec8Server> {
 		return base64;
 	}
 
-	internal void SaveData(string uid, string json, System.Action<string> p,string url=null)
+	internal void SaveData(string uid, string json, System.Action<string> callback,string url=null)
 	{
 		if(url==null){
 			url=saveurl;
@@ -43,9 +43,9 @@ public class Welletec8Server : SingletonMono<Welletec8Server> {
 		_wForm.AddField("json", Base64Encode(json));
 		_wForm.AddField("uid", uid);
 		_wForm.AddField("token", GetMD5(uid+"www.welletec8.example"));
-		StartCoroutine(SendSave(url, _wForm,p));
+		StartCoroutine(SendSave(url, _wForm,callback));
 	}
-	internal void LoadData(string uid, System.Action<string, string> p,string url=null)
+	internal void LoadData(string uid, System.Action<string, string> callback,string url=null)
 	{
 		if(url==null){
 			url=loadurl;
@@ -54,9 +54,9 @@ public class Welletec8Server : SingletonMono<Welletec8Server> {
 		WWWForm _wForm = new WWWForm();
 		_wForm.AddField("uid", uid);
 		_wForm.AddField("token", GetMD5(uid+"www.welletec8.example"));
-		StartCoroutine(SendLoad(url, _wForm,p));
+		StartCoroutine(SendLoad(url, _wForm,callback));
 	}
-	internal void DelData(string uid, string key, System.Action<string> p,string url=null)
+	internal void DelData(string uid, string key, System.Action<string> callback,string url=null)
 	{
 		if(url==null){
 			url=delurl;
@@ -67,47 +67,47 @@ public class Welletec8Server : SingletonMono<Welletec8Server> {
 			_wForm.AddField("pres", key);
 		_wForm.AddField("uid", uid);
 		_wForm.AddField("token", GetMD5(uid+"www.welletec8.example"));
-		StartCoroutine(SendDel(url, _wForm,p));
+		StartCoroutine(SendDel(url, _wForm,callback));
 	}
-	IEnumerator SendDel(string url, WWWForm _wForm, System.Action<string> p)
+	IEnumerator SendDel(string url, WWWForm _wForm, System.Action<string> callback)
 	{
 		WWW postData = new WWW(url, _wForm);
 		yield return postData;
 		if (postData.error != null)
 		{
-			p("fail");
+			callback("fail");
 		}
 		else
 		{
-			p(postData.text);
+			callback(postData.text);
 		}
 		postData.Dispose();
 	}
-	IEnumerator SendSave(string url, WWWForm _wForm, System.Action<string> p)
+	IEnumerator SendSave(string url, WWWForm _wForm, System.Action<string> callback)
 	{
 		WWW postData = new WWW(url, _wForm);
 		yield return postData;
 		if (postData.error != null)
 		{
-			p("fail");
+			callback("fail");
 		}
 		else
 		{
-			p(postData.text);
+			callback(postData.text);
 		}
 		postData.Dispose();
 	}
-	IEnumerator SendLoad(string url, WWWForm _wForm, System.Action<string,string> p)
+	IEnumerator SendLoad(string url, WWWForm _wForm, System.Action<string,string> callback)
 	{
 		WWW postData = new WWW(url, _wForm);
 		yield return postData;
 		if (postData.error != null)
 		{
-			p("fail",string.Empty);
+			callback("fail",string.Empty);
 		}
 		else
 		{
-			p("success",postData.text);
+			callback("success",postData.text);
 		}
 		postData.Dispose();
 	}

@@ -19,7 +19,7 @@ namespace AggregationAdsSDK
     /// <summary>
     /// 激励動画広告のコールバック
     /// </summary>
-    public static class AggregationVideoAdkCallback
+    public static class AggregationVideoAdCallback
     {
         /// <summary>
         /// Each value equals its name. Callbacks are matched by these strings, so editing a value
