@@ -4,7 +4,7 @@ using UnityEngine;
 using Welletec.Singleton;
 using Ads;
 
-[SerializeField]
+[Serializable]
 public class Welletec8CoreModel{
 	public Welletec8CoreModel(){
 		this.tapdbid="YOUR_TAPDB_APP_ID";

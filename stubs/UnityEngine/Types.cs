@@ -130,9 +130,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 	}
 
-	[AttributeUsage(AttributeTargets.All)]
-	public class SerializeField : Attribute { }
-
 	public class Sprite : Object { }
 	public class AudioClip : Object { }
 	public class StateMachineBehaviour : Object { }
