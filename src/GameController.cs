@@ -304,9 +304,9 @@ public class GameController : MonoBehaviour {
 					gameEndFlg = true;
 				}else if(cnt > 1){
 					cnt = 1;
-					// This reduces to plusTime = elapsed play time, so the bar stays exactly full
-					// and extra time beyond 45 seconds is dropped.
-					plusTime = plusTime - (plusTime - (Time.time - startTime - stopTime));
+					// Setting plusTime to the elapsed play time keeps the bar exactly full and drops
+					// extra time beyond 45 seconds.
+					plusTime = Time.time - startTime - stopTime;
 				}
 				bar.fillAmount = cnt;
 				
@@ -371,11 +371,11 @@ public class GameController : MonoBehaviour {
 					{ "time", 0.3f },
 					{ "easeType", iTween.EaseType.easeInBack },
 					{ "oncomplete", "afterCloseStopWin" },
-					{ "oncompletetarget", base.gameObject }
+					{ "oncompletetarget", gameObject }
 				};
 				iTween.ScaleTo(stopWin, args);
-				titleBtn.SetActive(value: false);
-				returnBtn.SetActive(value: false);
+				titleBtn.SetActive(false);
+				returnBtn.SetActive(false);
 			}
 		});
 	}
@@ -395,11 +395,11 @@ public class GameController : MonoBehaviour {
 					{ "time", 0.3f },
 					{ "easeType", iTween.EaseType.easeInBack },
 					{ "oncomplete", "afterCloseStopWin" },
-					{ "oncompletetarget", base.gameObject }
+					{ "oncompletetarget", gameObject }
 				};
 		iTween.ScaleTo(stopWin, args);
-		titleBtn.SetActive(value: false);
-		returnBtn.SetActive(value: false);
+		titleBtn.SetActive(false);
+		returnBtn.SetActive(false);
 	}
 	public void moviere()
 	{

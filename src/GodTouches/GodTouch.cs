@@ -7,7 +7,7 @@ namespace GodTouches
     {
         public static GodPhase GetPhase()
         {
-            if (Input.touchCount > 0) return (GodPhase)(int)Input.GetTouch(0).phase;
+            if (Input.touchCount > 0) return (GodPhase)Input.GetTouch(0).phase;
             if (Input.GetMouseButtonDown(0)) return GodPhase.Began;
             if (Input.GetMouseButton(0)) return GodPhase.Moved;
             if (Input.GetMouseButtonUp(0)) return GodPhase.Ended;
