@@ -6,7 +6,7 @@ using Xunit;
 public class GameTests : GameTest
 {
 	[Fact]
-	public void G1_RoundStartsAfterInstructionsAreTapped()
+	public void RoundStartsAfterInstructionsAreTapped()
 	{
 		Title();
 		Host.Command("start");
@@ -25,7 +25,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G2_RightCakeScoresAndCombosWrongCakeCrossesAndBlocksForASecond()
+	public void RightCakeScoresAndCombosWrongCakeCrossesAndBlocksForASecond()
 	{
 		Round();
 		var order = Order();
@@ -48,7 +48,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G3_ClearedOrderBringsTheNextWhichGrowsAfter20And40Seconds()
+	public void ClearedOrderBringsTheNextWhichGrowsAfter20And40Seconds()
 	{
 		Round();
 		TapOrder();
@@ -66,7 +66,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G4_Combo20Adds5SecondsAndEachLater20Adds10()
+	public void Combo20Adds5SecondsAndEachLater20Adds10()
 	{
 		Round();
 		var bar = Find<Image>("timeBar");
@@ -90,7 +90,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G5_FairyStartsTheBonusRoundOfCake2WithEatingThenNormalOrders()
+	public void FairyStartsTheBonusRoundOfCake2WithEatingThenNormalOrders()
 	{
 		Round();
 		var fairy = GameObject.Find("fairy").transform;
@@ -122,7 +122,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G6_PauseFreezesTheRoundReturnResumesTitleLeaves()
+	public void PauseFreezesTheRoundReturnResumesTitleLeaves()
 	{
 		Round();
 		var bar = Find<Image>("timeBar");
@@ -164,7 +164,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G7_VideoOfferOnceARunRefillsOnlyOnTheSdksReward()
+	public void VideoOfferOnceARunRefillsOnlyOnTheSdksReward()
 	{
 		Round();
 		Engine.Run(50);
@@ -184,7 +184,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G7_VideoOfferWaitsForAWrongCakeToBeJudgedThenPausesPlay()
+	public void VideoOfferWaitsForAWrongCakeToBeJudgedThenPausesPlay()
 	{
 		Round();
 		var bar = Find<Image>("timeBar");
@@ -197,7 +197,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G7_RetryRestartsTheGame()
+	public void RetryRestartsTheGame()
 	{
 		Round();
 		Engine.Run(50);
@@ -208,7 +208,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void G8_DecliningEndsTheGameKeepsTheScoreAndGoesToResult()
+	public void DecliningEndsTheGameKeepsTheScoreAndGoesToResult()
 	{
 		Round();
 		ClearOrder();

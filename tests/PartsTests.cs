@@ -5,7 +5,7 @@ using Xunit;
 public class PartsTests : GameTest
 {
 	[Fact]
-	public void P1_FDManagerFadesWithAndWithoutCallbackAndHalfFades()
+	public void FDManagerFadesWithAndWithoutCallbackAndHalfFades()
 	{
 		Title();
 		var fade = Find<CanvasGroup>("fadeImg");
@@ -33,7 +33,7 @@ public class PartsTests : GameTest
 	[InlineData(FDManager.sceneid.result, "Result")]
 	[InlineData(FDManager.sceneid.rankchk, "RankingChk")]
 	[InlineData(FDManager.sceneid.rank, "Ranking")]
-	public void P1_NextSceneLoadsTheScenesScene(FDManager.sceneid id, string scene)
+	public void NextSceneLoadsTheScenesScene(FDManager.sceneid id, string scene)
 	{
 		Title();
 		FDManager.nextScene(id);
@@ -44,7 +44,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void P2_OpenWinScalesInCloseWinScalesOut()
+	public void OpenWinScalesInCloseWinScalesOut()
 	{
 		var win = new GameObject("win");
 		CommonItem.openWin(win);
@@ -57,7 +57,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void P3_FadeNoDestroyStaysFadeoutDestroysItsObject()
+	public void FadeNoDestroyStaysFadeoutDestroysItsObject()
 	{
 		var image = new GameObject("stay").AddComponent<Image>();
 		image.gameObject.AddComponent<FadeNoDestroy>();
@@ -76,7 +76,7 @@ public class PartsTests : GameTest
 	[InlineData(1125, 2436, true)]
 	[InlineData(2436, 1125, true)]
 	[InlineData(1080, 2340, false)]
-	public void P4_SafeAreaBoundsPullsAnchorsIn(int width, int height, bool iPhoneX)
+	public void SafeAreaBoundsPullsAnchorsIn(int width, int height, bool iPhoneX)
 	{
 		SafeAreaBounds.iPhoneXFlg = false;
 		Screen.width = width;
@@ -91,7 +91,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void P5_BonusBackgroundsScrollAndWrapWhileOn()
+	public void BonusBackgroundsScrollAndWrapWhileOn()
 	{
 		var move = new GameObject("bk").AddComponent<bonusBKMove>();
 		move.back1 = new GameObject("b1").AddComponent<Image>();
@@ -112,7 +112,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void P6_PlayerTakesTheScreensXScale()
+	public void PlayerTakesTheScreensXScale()
 	{
 		Screen.width = 1080;
 		new GameObject("scale").AddComponent<SetScale>();

@@ -6,7 +6,7 @@ using Xunit;
 public class TitleTests : GameTest
 {
 	[Fact]
-	public void T1_TitleOpensWithFadeSoundBgmShiftAndNewsCheck()
+	public void TitleOpensWithFadeSoundBgmShiftAndNewsCheck()
 	{
 		Server.Answers["/getNewRelease.php"] = (200, "3,x");
 		SceneManager.LoadScene("Title");
@@ -28,7 +28,7 @@ public class TitleTests : GameTest
 	[InlineData(200, "error", false)]
 	[InlineData(200, "", false)]
 	[InlineData(500, "9", false)]
-	public void T1_NewsBadgeOnlyForALargerCountThanStored(int status, string answer, bool badge)
+	public void NewsBadgeOnlyForALargerCountThanStored(int status, string answer, bool badge)
 	{
 		PlayerPrefs.SetInt("APPCNT", 3);
 		Server.Answers["/getNewRelease.php"] = (status, answer);
@@ -38,7 +38,7 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T2_StartFadesToGameButNotDuringAFade()
+	public void StartFadesToGameButNotDuringAFade()
 	{
 		SceneManager.LoadScene("Title");
 		Engine.Frame();
@@ -53,7 +53,7 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T3_RankingGoesThroughPolicyCheckUntilConsent()
+	public void RankingGoesThroughPolicyCheckUntilConsent()
 	{
 		Title();
 		Host.Command("rank");
@@ -67,7 +67,7 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T4_OtherAppsHidesBadgeStoresCountAndOpensStoreLater()
+	public void OtherAppsHidesBadgeStoresCountAndOpensStoreLater()
 	{
 		PlayerPrefs.SetInt("APPCNT", 1);
 		Server.Answers["/getNewRelease.php"] = (200, "4");
@@ -84,7 +84,7 @@ public class TitleTests : GameTest
 	[Theory]
 	[InlineData(SystemLanguage.ChineseSimplified, "twitter0.png")]
 	[InlineData(SystemLanguage.Japanese, "twitter1.png")]
-	public void T5_TweetSharesTheLanguagesImage(SystemLanguage language, string image)
+	public void TweetSharesTheLanguagesImage(SystemLanguage language, string image)
 	{
 		Application.systemLanguage = language;
 		Title();
@@ -97,7 +97,7 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T6_SoundToggleFollowsTheStoredFlagAndStopsOrRestartsBgm()
+	public void SoundToggleFollowsTheStoredFlagAndStopsOrRestartsBgm()
 	{
 		PlayerPrefs.SetInt("SOUND_FLG", 0);
 		Title();
@@ -113,7 +113,7 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T7_BannerOpensTheAppUrlTheBannerRequestAnswered()
+	public void BannerOpensTheAppUrlTheBannerRequestAnswered()
 	{
 		Server.Answers["/getBannerURL.php"] = (200, "http://apps.example/cat,1");
 		Title();
@@ -124,7 +124,7 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void T8_AdMobPreparesBannerAndRewardedVideo()
+	public void AdMobPreparesBannerAndRewardedVideo()
 	{
 		Title();
 		Assert.True(Active("CrossPromoteAd"));

@@ -7,7 +7,7 @@ using Xunit;
 public class WelletecTests : GameTest
 {
 	[Fact]
-	public void P7_CoreModelDataLanguageShareAndFirstLaunchPrivacy()
+	public void CoreModelDataLanguageShareAndFirstLaunchPrivacy()
 	{
 		Assert.Equal("com.pujiadev.nekocake", Welletec8CoreModel.data.pack);
 		Assert.False(Welletec8CoreModel.isChinese());
@@ -25,7 +25,7 @@ public class WelletecTests : GameTest
 	}
 
 	[Fact]
-	public void P7_GetUserIdKeepsAStoredIdElseMakesAnMd5OfANewGuid()
+	public void GetUserIdKeepsAStoredIdElseMakesAnMd5OfANewGuid()
 	{
 		string id = Welletec8CoreModel.getUserId();
 		Assert.Matches("^[0-9a-f]{32}$", id);
@@ -36,7 +36,7 @@ public class WelletecTests : GameTest
 	}
 
 	[Fact]
-	public void P8_ServerPostsItsFormsAndHandsOnTheAnswerOrFail()
+	public void ServerPostsItsFormsAndHandsOnTheAnswerOrFail()
 	{
 		Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Welletec8Server.GetMD5("abc"));
 		Assert.Equal("54yr", Welletec8Server.Base64Encode("猫"));
@@ -69,7 +69,7 @@ public class WelletecTests : GameTest
 	}
 
 	[Fact]
-	public void P9_SingletonsMakeOneInstanceAndFindTheScenesOwn()
+	public void SingletonsMakeOneInstanceAndFindTheScenesOwn()
 	{
 		Assert.Same(Counter.Instance, Counter.Instance);
 		Assert.Equal(1, Counter.Instance.inits);
@@ -85,7 +85,7 @@ public class WelletecTests : GameTest
 	}
 
 	[Fact]
-	public void P10_AdSdkReceiversReachTheirListeners()
+	public void AdSdkReceiversReachTheirListeners()
 	{
 		string got = null, error = null;
 		AggregationVideoAd.SetVideoAdListener((msg, block) => got = msg + "|" + block);
